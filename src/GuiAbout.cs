@@ -104,7 +104,7 @@ public class GuiAbout : MonoBehaviour {
 
 			bIsShown = false;
 			
-			Instantiate(goSoundIn, Vector3.zero, Quaternion.identity);
+			Instantiate(goSoundOut, Vector3.zero, Quaternion.identity);
 			
 		}
 		

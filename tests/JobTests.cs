@@ -29,4 +29,15 @@ public class JobTests : SceneTest
 		Host.Run(0.1f);
 		Assert.False(gameHandler.bResetGame);
 	}
+
+	[Fact]
+	public void About_PressInsideSlidesDownWithTheInSound_AndLettingGoSlidesUpWithTheOutSound()
+	{
+		Host.Press(700, 470);
+		Host.Frame(1f / 60);
+		Assert.NotNull(GameObject.Find("SoundAboutIn(Clone)"));
+		Host.Release();
+		Host.Frame(1f / 60);
+		Assert.NotNull(GameObject.Find("SoundAboutOut(Clone)"));
+	}
 }
