@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static Vector2 zero => new Vector2(0, 0);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public override string ToString() => $"({x:0.00}, {y:0.00})";
 	}
 
 	public struct Vector3
@@ -35,7 +34,6 @@ namespace UnityEngine
 			return v3Gap.magnitude <= maxDistanceDelta ? target : current + Normalize(v3Gap) * maxDistanceDelta;
 		}
 
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	/// <summary>Rotations in Unity's order (z, then x, then y), held as System.Numerics' quaternion.</summary>
