@@ -58,7 +58,7 @@ namespace UnityEngine
 		internal List<Component> lComponents = new List<Component>();
 		public Transform transform { get; private set; }
 		public string tag { get; set; }
-		public bool activeSelf { get; private set; } = true;
+		internal bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 		public Collider2D collider2D => GetComponent<Collider2D>();
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
@@ -373,7 +373,7 @@ namespace UnityEngine
 	/// <summary>Orthographic: the screen's height spans 2 × orthographicSize around the camera.</summary>
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5;
+		internal float orthographicSize = 5;
 		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault()?.GetComponent<Camera>();
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
