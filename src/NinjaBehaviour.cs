@@ -168,9 +168,9 @@ public class NinjaBehaviour : MonoBehaviour {
 			}
 			
 			bHasPresent = true;
-			// Clearing the tag removes this ninja from the spawner's wave-end check and from
+			// Untagging removes this ninja from the spawner's wave-end check and from
 			// snowball hit detection.
-			gameObject.tag = null;
+			gameObject.tag = "Untagged";
 
 			mSetToTopLayer();
 			

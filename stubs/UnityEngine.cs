@@ -57,7 +57,9 @@ namespace UnityEngine
 		internal static List<GameObject> lAll = new List<GameObject>();
 		internal List<Component> lComponents = new List<Component>();
 		public Transform transform { get; private set; }
-		public string tag { get; set; }
+		string sTag = "Untagged";
+		/// <summary>Like Unity's, refuses a null tag.</summary>
+		public string tag { get => sTag; set => sTag = value ?? throw new ArgumentNullException(nameof(tag)); }
 		internal bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 		public Collider2D collider2D => GetComponent<Collider2D>();

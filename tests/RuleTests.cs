@@ -37,7 +37,7 @@ public class RuleTests : SceneTest
 		gameHandler.iHouseHP = 1;
 		Host.Run(1);
 		Assert.Equal((0, 3), (gameHandler.iHouseHP, gameHandler.iGameState));
-		Assert.Null(goRed.tag);
+		Assert.Equal(("Untagged", true), (goRed.tag, goRed.collider2D == null));
 
 		mClick("GameHandler", "mResetGame");
 		Host.Frame(1f / 60);
