@@ -106,6 +106,7 @@ public class GuiGameOver : MonoBehaviour {
 	void mCalculateCountStep(){
 
 		iScore = gameHandler.iScore;
+		iScoreNow = 0;
 		// Takes about 100 ticks of 0.02 s for any score, e.g. 1234 counts up in steps of 12. A
 		// minimum step of 1 keeps small scores moving.
 		iScoreStep = iScore / 100;
@@ -116,6 +117,8 @@ public class GuiGameOver : MonoBehaviour {
 	}
 
 	void mSetText(){
+
+		txtScore.text = iScoreNow.ToString();
 
 		// Checked before zero, so a score of 0 with a highscore of 0 shows the highscore text.
 		if(iScore == gameHandler.iHighscore){

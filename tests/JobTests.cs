@@ -169,6 +169,12 @@ public class JobTests : SceneTest
 		Assert.NotNull(GameObject.Find("ButtonMenu"));
 		Assert.NotNull(GameObject.Find("ButtonFacebook"));
 		Assert.Contains("name=Beat my Highscore of: 150", sOut);
+
+		mClick("GameHandler", "mResetGame");
+		mStartGame();
+		mClick("GameHandler", "mSetGameState", 3);
+		Host.Run(0.1f);
+		Assert.Equal("0", mFind<Text>("TextGameOverScore").text);
 	}
 
 	[Fact]
