@@ -21,9 +21,8 @@ public class Rotation : MonoBehaviour {
         xTilt = -Input.acceleration.x;
         yTilt = -Input.acceleration.y;
 
-        // Reads the raw quaternion components, not Euler angles, as base angles. Tilt x drives yaw
-        // and tilt y drives pitch.
-        targetRot = Quaternion.Euler(originalRot.x + yTilt*sensitivity, originalRot.y + xTilt*sensitivity, originalRot.z);
+        // Tilt x drives yaw and tilt y drives pitch, on top of the starting Euler angles.
+        targetRot = Quaternion.Euler(originalRot.eulerAngles.x + yTilt*sensitivity, originalRot.eulerAngles.y + xTilt*sensitivity, originalRot.eulerAngles.z);
 
        
         // With smoothSpeed 1 the Lerp returns targetRot, so there is no smoothing.

@@ -255,11 +255,13 @@ public class JobTests : SceneTest
 		Assert.Equal(fLeftEdge - 1, GameObject.Find("SpawnPosition2").transform.position.x, 2);
 
 		mClick("GameHandler", "mSetGameState", 3);
+		GameObject goTurned = (GameObject)Object.Instantiate(GameObject.Find("Snowflakes"), Vector3.zero, Quaternion.Euler(0, 0, 30));
 		Host.Tilt(0.5f, 0);
 		Host.Run(5);
 		Assert.Equal(22, Camera.main.transform.position.x, 1);
 		Assert.True(GameObject.Find("Background").transform.position.x < 9.9f);
 		Assert.Equal(357.5f, GameObject.Find("Snowflakes").transform.rotation.eulerAngles.y, 2);
+		Assert.Equal(30, goTurned.transform.rotation.eulerAngles.z, 2);
 	}
 
 	[Fact]
