@@ -7,7 +7,7 @@ public class Belvovik : MonoBehaviour
 	/// Gathers components of type T on the object, its parents and its children. The object's own
 	/// components appear in both lists.
 	/// </summary>
-	public static T[] h18GetAllComponents<T>(GameObject goObject) where T : Component
+	public static T[] mGetAllComponents<T>(GameObject goObject) where T : Component
 	{
 		Component[] lParents = goObject.GetComponentsInParent(typeof(T));
 		Component[] lChildren = goObject.GetComponentsInChildren(typeof(T));

@@ -286,9 +286,9 @@ public class JobTests : SceneTest
 	[Fact]
 	public void Helpers_GatherComponentsOfParentsAndChildren_AndTheMarkerDrawsYellow()
 	{
-		Assert.Single(Belvovik.h18GetAllComponents<GuiHouseHPBar>(GameObject.Find("HouseHPSlider")));
-		Assert.Single(Belvovik.h18GetAllComponents<Slider>(GameObject.Find("HouseHPBar")));
-		Assert.Equal(2, Belvovik.h18GetAllComponents<Slider>(GameObject.Find("HouseHPSlider")).Length);
+		Assert.Single(Belvovik.mGetAllComponents<GuiHouseHPBar>(GameObject.Find("HouseHPSlider")));
+		Assert.Single(Belvovik.mGetAllComponents<Slider>(GameObject.Find("HouseHPBar")));
+		Assert.Equal(2, Belvovik.mGetAllComponents<Slider>(GameObject.Find("HouseHPSlider")).Length);
 
 		Gizmos.color = default;
 		GameObject.Find("SpawnPosition1").SendMessage("OnDrawGizmos");
