@@ -11,11 +11,11 @@ public class Belvovik : MonoBehaviour
 	{
 		Component[] lParents = goObject.GetComponentsInParent(typeof(T));
 		Component[] lChildren = goObject.GetComponentsInChildren(typeof(T));
-		Component[] lNoDuplicates = lParents.Concat(lChildren).ToArray();
+		Component[] lAll = lParents.Concat(lChildren).ToArray();
 		Debug.Log("Component Children: " + lChildren.Length);
 		Debug.Log("Component Parent: " + lParents.Length);
-		Debug.Log("Component All: " + lNoDuplicates.Length);
+		Debug.Log("Component All: " + lAll.Length);
 
-		return lNoDuplicates.Select(com => (T)(object)com).ToArray();
+		return lAll.Select(com => (T)com).ToArray();
 	}
 }
