@@ -11,10 +11,10 @@ public class GuiCanvasSizeAdaption : MonoBehaviour {
 		Camera camera = Camera.main;
 
 		// Screen width in world units. Each canvas takes this width and keeps its height.
-		float x = camera.ScreenToWorldPoint (new Vector3 (0, 0, 0)).x;
-		float y = camera.ScreenToWorldPoint (new Vector3 (Screen.width, 0, 0)).x;
+		float left = camera.ScreenToWorldPoint (new Vector3 (0, 0, 0)).x;
+		float right = camera.ScreenToWorldPoint (new Vector3 (Screen.width, 0, 0)).x;
 
-		float width = Mathf.Abs(y-x);
+		float width = Mathf.Abs(right-left);
 
 		foreach (RectTransform rt in canvas) {
 
