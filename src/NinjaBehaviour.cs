@@ -311,11 +311,11 @@ public class NinjaBehaviour : MonoBehaviour {
 	{
 		SpriteRenderer[] spriteRends = gameObject.GetComponentsInChildren<SpriteRenderer>();
 		
-		foreach(SpriteRenderer spriteRendObjectTransform in spriteRends)
+		foreach(SpriteRenderer spriteRenderer in spriteRends)
 		{
 			// Copies the first child renderer's layer to every sprite, so the whole ninja draws on
 			// one layer.
-			spriteRendObjectTransform.sortingLayerID = spriteRends[0].sortingLayerID;
+			spriteRenderer.sortingLayerID = spriteRends[0].sortingLayerID;
 		}
 	}
 

@@ -20,10 +20,10 @@ public class SnowballAutokill : MonoBehaviour {
 				ParticleSystem[] lParticles = goParticle.GetComponentsInChildren<ParticleSystem>();
 				// Hit particles take the layer of the first sprite on the enemy, so they draw at
 				// the enemy's depth.
-				int iSpriteRenderer = other.gameObject.GetComponentInChildren<SpriteRenderer>().sortingLayerID;
+				int iSortingLayerID = other.gameObject.GetComponentInChildren<SpriteRenderer>().sortingLayerID;
 				foreach(ParticleSystem particle in lParticles)
 				{
-					particle.particleSystem.renderer.sortingLayerID = iSpriteRenderer;
+					particle.particleSystem.renderer.sortingLayerID = iSortingLayerID;
 				}
 			}
 		}
