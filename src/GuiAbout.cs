@@ -84,7 +84,7 @@ public class GuiAbout : MonoBehaviour {
 	
 	void mMoveDown(){
 
-		iDownNow = (int)(Mathf.Lerp((float)iDownNow, (float)iDownMax, Time.deltaTime * fMoveSpeed));
+		iDownNow = (int)(Mathf.Lerp(iDownNow, iDownMax, Time.deltaTime * fMoveSpeed));
 
 		if (!bIsShown) {
 
@@ -98,7 +98,7 @@ public class GuiAbout : MonoBehaviour {
 	
 	void mMoveUp(){
 		
-		iDownNow = (int)(Mathf.Lerp((float)iDownNow, 0, Time.deltaTime * fMoveSpeed));
+		iDownNow = (int)(Mathf.Lerp(iDownNow, 0, Time.deltaTime * fMoveSpeed));
 		
 		if (bIsShown) {
 

@@ -116,9 +116,9 @@ public class NinjaBehaviour : MonoBehaviour {
 	{
 		// The bar's range is set from the starting health, so its max follows whatever iHealth is
 		// set in the prefab.
-		healthBar.maxValue = (float) iHealth;
+		healthBar.maxValue = iHealth;
 		healthBar.minValue = 0;
-		healthBar.value = (float) iHealth;
+		healthBar.value = iHealth;
 	}
 
 	private IEnumerator crCheckIfPause()
